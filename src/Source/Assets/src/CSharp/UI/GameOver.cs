@@ -35,7 +35,7 @@ public class GameOver : MonoBehaviour {
      
         if (PlayerPrefs.GetInt("RateCount") == 8)
         {
-            PlayerPrefs.SetInt("RateCount", 1);
+            PlayerPrefs.SetInt("RateCount", 0);
             UnityInteractor.Send(eInteractionType.eSHOW_RATE_POPUP);
         }
         else
