@@ -232,7 +232,7 @@ public static class Player
             h._goBgManager = theme;
         });
 
-        Engine.Live(Make("Main Camera", null, "MainCamera").With<Camera>().With<AudioSource>().With<CamaraScript>().With<camarasland>(c => c._fRotVal = 0.05f));
+        Engine.Live(Make("Main Camera", null, "MainCamera").With<Camera>().With<AudioSource>().With<CamaraScript>().With<camarasland>(c => c._fRotVal = 0.1f));
         Engine.Live(Make("HUD_camara").With<Camera>());
         Engine.Live(Make("SoundHandler").With<SoundHandler>(s =>
         {
