@@ -30,6 +30,13 @@ public class GameTests
         return output.ToString();
     }
 
+    static void AssertMenuWithoutGame(string commands)
+    {
+        var menu = Run(commands + "\nshow\nshow Player(Clone)");
+        Assert.Contains("screen MenuScreen(Clone)", menu);
+        Assert.Contains("no Player(Clone)", menu);
+    }
+
     static float Number(string output, string pattern) => float.Parse(Regex.Match(output, pattern, RegexOptions.Multiline).Groups[1].Value);
 
     [Fact]
@@ -87,9 +94,7 @@ public class GameTests
         var paused = Run("click Pause\nshow");
         Assert.Contains("screen PauseScreen(Clone)", paused);
         Assert.Contains("paused True", paused);
-        var menu = Run("back\nback\nshow\nshow Player(Clone)");
-        Assert.Contains("screen MenuScreen(Clone)", menu);
-        Assert.Contains("no Player(Clone)", menu);
+        AssertMenuWithoutGame("back\nback");
     }
 
     [Fact]
@@ -102,12 +107,11 @@ public class GameTests
         Assert.Equal(before, Run("wait 1\ntap\n" + State));
         Assert.Contains("paused False", Run("click Continue\nshow"));
         Assert.Contains("paused False", Run("click Pause\nback\nshow"));
-        var restart = Run("wait 3\nclick Pause\nclick Restart\nshow");
+        Assert.DoesNotContain("score 0", Run("wait 3\nshow"));
+        var restart = Run("click Pause\nclick Restart\nshow");
         Assert.Contains("score 0", restart);
         Assert.Contains("screen HUD_Screen(Clone)", restart);
-        var menu = Run("click Pause\nclick Menu\nshow\nshow Player(Clone)");
-        Assert.Contains("screen MenuScreen(Clone)", menu);
-        Assert.Contains("no Player(Clone)", menu);
+        AssertMenuWithoutGame("click Pause\nclick Menu");
     }
 
     [Fact]

@@ -37,8 +37,8 @@ public static class Player
         var arg = words.Length > 1 ? words[1] : "";
         switch (words[0])
         {
-            case "wait":
-                for (int i = (int)Math.Round(float.Parse(arg) * 60); i > 0 && !Engine.quit; i--)
+            case "wait" when float.TryParse(arg, out var seconds):
+                for (int i = (int)Math.Round(seconds * 60); i > 0 && !Engine.quit; i--)
                 {
                     Engine.Step();
                 }
