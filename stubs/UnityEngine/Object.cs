@@ -194,6 +194,7 @@ namespace UnityEngine
         internal static List<(Object obj, float time)> doomed = new List<(Object, float)>();
         internal static List<(MonoBehaviour behaviour, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static string nextScene;
+        static float fixedTime;
         public static Action<string> sceneLoader;
         public static bool quit;
 
@@ -206,7 +207,7 @@ namespace UnityEngine
             doomed.Clear();
             invokes.Clear();
             PlayerPrefs.values.Clear();
-            Time.time = 0;
+            Time.time = fixedTime = 0;
             nextScene = null;
             quit = false;
         }
@@ -235,7 +236,7 @@ namespace UnityEngine
             }
         }
 
-        /**** One frame of 1/60 s ****/
+        /**** One frame of 1/60 s: FixedUpdate once for each fixed step of 0.02 s that it reaches, none on some frames ****/
         public static void Step()
         {
             Time.deltaTime = 1f / 60;
@@ -246,7 +247,12 @@ namespace UnityEngine
                 behaviour.started = true;
                 Call(behaviour, "Start");
             }
-            foreach (var message in new[] { "FixedUpdate", "Update" })
+            var messages = new List<string>();
+            for (; fixedTime + 0.02f <= Time.time; fixedTime += 0.02f)
+            {
+                messages.Add("FixedUpdate");
+            }
+            foreach (var message in messages.Append("Update").Append("LateUpdate"))
             {
                 foreach (var behaviour in now.Where(b => b.started && Runs(b)))
                 {
