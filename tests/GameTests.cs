@@ -37,6 +37,16 @@ public class GameTests
         Assert.Contains("no Player(Clone)", menu);
     }
 
+    /**** Back is seen once on whichever frame it comes, with or without a fixed step in that frame ****/
+    static void AssertBackOnEveryFrame(string commands, string expected)
+    {
+        for (int frame = 0; frame < 6; frame++)
+        {
+            Start(commands + FormattableString.Invariant($"\nwait {frame / 60f}"));
+            Assert.Contains(expected, Run("back\nshow"));
+        }
+    }
+
     static float Number(string output, string pattern) => float.Parse(Regex.Match(output, pattern, RegexOptions.Multiline).Groups[1].Value);
 
     [Fact]
@@ -68,6 +78,7 @@ public class GameTests
         Assert.Contains("screen HUD_Screen(Clone)", Run("wait 0.6\nshow"));
         Assert.Contains(Android + "8, , ", Run("back\nback"));
         Assert.EndsWith("quit\n", Run("back\nwait 1"));
+        AssertBackOnEveryFrame("wait 6", Android + "8, , ");
     }
 
     [Fact]
@@ -95,6 +106,7 @@ public class GameTests
         Assert.Contains("screen PauseScreen(Clone)", paused);
         Assert.Contains("paused True", paused);
         AssertMenuWithoutGame("back\nback");
+        AssertBackOnEveryFrame(Game, "screen MenuScreen(Clone)");
     }
 
     [Fact]
@@ -112,6 +124,7 @@ public class GameTests
         Assert.Contains("score 0", restart);
         Assert.Contains("screen HUD_Screen(Clone)", restart);
         AssertMenuWithoutGame("click Pause\nclick Menu");
+        AssertBackOnEveryFrame(Game + "\nclick Pause", "screen HUD_Screen(Clone)");
     }
 
     [Fact]
@@ -132,6 +145,7 @@ public class GameTests
         Assert.Contains(Android + "7, , )", buttons);
         Assert.Contains("screen MenuScreen(Clone)", buttons);
         Assert.Contains("screen MenuScreen(Clone)", Run("click Play\nwait 2.8\nhit\nback\nshow"));
+        AssertBackOnEveryFrame(Game + "\nhit", "screen MenuScreen(Clone)");
     }
 
     [Fact]

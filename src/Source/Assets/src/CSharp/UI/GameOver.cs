@@ -96,7 +96,7 @@ public class GameOver : MonoBehaviour {
         }
     }
     
-    void FixedUpdate()
+    void LateUpdate()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {

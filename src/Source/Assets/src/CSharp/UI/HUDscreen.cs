@@ -45,7 +45,7 @@ public class HUDscreen : MonoBehaviour {
 
     }
 
-    void FixedUpdate()
+    void LateUpdate()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {

@@ -102,7 +102,7 @@ public class MenuScreen : MonoBehaviour {
         }
     }
 
-    void FixedUpdate()
+    void LateUpdate()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {

@@ -35,7 +35,7 @@ public class PauseScreen : MonoBehaviour {
             Camera.main.GetComponent<CamaraScript>().OnPauseButtonClick(false);
         }
     }
-    void FixedUpdate()
+    void LateUpdate()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
