@@ -6,12 +6,12 @@ public class ObstacleManager : MonoBehaviour {
     GameObject mgoObstacles;
 
     int miObjNo;
-    float miGenTime;
-    float miTimeGap;
+    float mfGenTime;
+    float mfTimeGap;
 
 	// Use this for initialization
 	void Start () {
-        miTimeGap = Random.Range(1.0f, 3.0f);
+        mfTimeGap = Random.Range(1.0f, 3.0f);
 	}
 	
 	// Update is called once per frame
@@ -19,24 +19,24 @@ public class ObstacleManager : MonoBehaviour {
 
         if (Camera.main.GetComponent<CamaraScript>().OnPause == false)
         {
-            miGenTime += Time.deltaTime;
+            mfGenTime += Time.deltaTime;
             
-            if((int)miGenTime > miTimeGap)
+            if((int)mfGenTime > mfTimeGap)
             {
                 GenearateObstacle();
-                miGenTime = 0;
+                mfGenTime = 0;
                
             }
             else
             {
-                miGenTime += Time.deltaTime;
+                mfGenTime += Time.deltaTime;
             }
         }
 	}
 
     void GenearateObstacle()
     {
-        miTimeGap = Random.Range(1.0f, 3.0f);
+        mfTimeGap = Random.Range(1.0f, 3.0f);
         miObjNo = Random.Range(0, _goObjacle.Length);
         mgoObstacles = GameObject.Instantiate(_goObjacle[miObjNo]) as GameObject;
         mgoObstacles.transform.parent = gameObject.transform;
