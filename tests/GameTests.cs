@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/**** The game's jobs and the rules they rest on, played through the player's commands; one at a time, each from a fresh load ****/
+/**** The game's screens and play, and the rules they rest on, played through the player's commands; one at a time, each from a fresh load ****/
 public class GameTests
 {
     const string Android = "android: com.welnetra.unityandroid.Interactor.Send(currentActivity, ";
