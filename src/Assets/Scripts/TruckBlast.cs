@@ -9,7 +9,7 @@ public class TruckBlast : MonoBehaviour {
 	public GameObject _goFlash;
 	public GameObject _goExplosion;
 
-	GameObject mgoExplossion;
+	GameObject mgoExplosion;
 	
 	void Start () {
 	
@@ -28,8 +28,8 @@ public class TruckBlast : MonoBehaviour {
 		_goTyre1.GetComponent<Rigidbody2D>().angularVelocity=1000;
 		_goTyre2.GetComponent<Rigidbody2D>().angularVelocity=1000;
 		
-		mgoExplossion=Instantiate(_goExplosion) as GameObject;
-		Destroy(mgoExplossion,1);
+		mgoExplosion=Instantiate(_goExplosion) as GameObject;
+		Destroy(mgoExplosion,1);
 		Invoke("ShowFlash",1);
 	}
 

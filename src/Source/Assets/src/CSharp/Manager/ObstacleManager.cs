@@ -23,7 +23,7 @@ public class ObstacleManager : MonoBehaviour {
             
             if((int)mfGenTime > mfTimeGap)
             {
-                GenearateObstacle();
+                GenerateObstacle();
                 mfGenTime = 0;
                
             }
@@ -34,7 +34,7 @@ public class ObstacleManager : MonoBehaviour {
         }
 	}
 
-    void GenearateObstacle()
+    void GenerateObstacle()
     {
         mfTimeGap = Random.Range(1.0f, 3.0f);
         miObjNo = Random.Range(0, _goObjacle.Length);

@@ -10,11 +10,11 @@ public class PathManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        inizializeRoads();
+        initializeRoads();
         
 	}
 
-    void inizializeRoads()
+    void initializeRoads()
     {
         mgoRoad1 = Instantiate(_goRoad) as GameObject;
     }
